@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+namespace WebExternalKI
+{
+    public class AboutBox1 : Form
+    {
+    }
+}

@@ -1,0 +1,10 @@
+
+namespace WebExternalKI
+{
+    public enum BookType
+    {
+        DocumentName,
+        IssueOrgan,
+        Client
+    }
+}

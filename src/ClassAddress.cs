@@ -1,0 +1,11 @@
+
+namespace WebExternalKI
+{
+    public class ClassAddress
+    {
+        public string GetAddress()
+        {
+            return string.Empty;
+        }
+    }
+}

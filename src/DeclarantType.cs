@@ -1,0 +1,10 @@
+
+namespace WebExternalKI
+{
+    public enum DeclarantType
+    {
+        Default,
+        Person,
+        Organization
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+namespace WebExternalKI
+{
+    public class FormAddress : Form
+    {
+        public ClassAddress address;
+
+        public FormAddress(ClassAddress address)
+        {
+        }
+    }
+}

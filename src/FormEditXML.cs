@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+namespace WebExternalKI
+{
+    public class FormEditXML : Form
+    {
+        public FormEditXML(ReqType type, string zip)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+
+namespace MapGIS.Data.MP
+{
+    public class ClassParcel
+    {
+    }
+}

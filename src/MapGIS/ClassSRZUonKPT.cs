@@ -1,0 +1,7 @@
+
+namespace MapGIS.Data
+{
+    public class ClassSRZUonKPT
+    {
+    }
+}

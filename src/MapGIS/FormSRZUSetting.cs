@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+namespace MapGIS
+{
+    public class FormSRZUSetting : Form
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using WebExternalKI;
+
+namespace WebClient
+{
+    public static class ClassExternalSEI
+    {
+        public static bool TestEvents(ClassEnginer enginer)
+        {
+            return false;
+        }
+    }
+}
