@@ -4,6 +4,7 @@ using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using MySqlConnector;
 
 namespace WebExternalKI
 {
@@ -136,8 +137,28 @@ namespace WebExternalKI
             if (data != null) File.WriteAllBytes(SettingFile, data);
         }
 
+        /// <summary>
+        /// Inserts or updates the engineer's row on the maker's server.
+        /// </summary>
         public void SaveAsPeson()
         {
+            try
+            {
+                using (MySqlCommand cmd = new MySqlCommand("INSERT INTO persons (num, fullname, email, phone, version, saved) VALUES (@num, @fullname, @email, @phone, @version, NOW()) " +
+                    "ON DUPLICATE KEY UPDATE fullname = @fullname, email = @email, phone = @phone, version = @version, saved = NOW()", ClassMSF.Connection))
+                {
+                    cmd.Parameters.AddWithValue("@num", NUM);
+                    cmd.Parameters.AddWithValue("@fullname", FullName);
+                    cmd.Parameters.AddWithValue("@email", Email);
+                    cmd.Parameters.AddWithValue("@phone", Phone);
+                    cmd.Parameters.AddWithValue("@version", ClassMSF.AssemblyVersion);
+                    cmd.ExecuteNonQuery();
+                }
+            }
+            catch (Exception e)
+            {
+                ClassMSF.WriteError("SaveAsPeson", e);
+            }
         }
 
         /// <summary>

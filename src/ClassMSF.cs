@@ -1,10 +1,13 @@
 using System;
+using System.Configuration;
+using System.Data;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using MapGIS.Data;
+using MySqlConnector;
 
 namespace WebExternalKI
 {
@@ -115,39 +118,135 @@ namespace WebExternalKI
             }
         }
 
+        /// <summary>
+        /// The connection to the maker's server, opened by CreateCC and kept until Disconnect.
+        /// </summary>
+        public static MySqlConnection Connection = null;
+        // The latest end of an access period that CreateCC found, null when there is none.
+        static DateTime? accessEnd = null;
+
+        /// <summary>
+        /// Closes the connection if there is one; true once there is none.
+        /// </summary>
         public static bool Disconnect()
         {
+            try
+            {
+                if (Connection != null) Connection.Dispose();
+            }
+            catch (Exception e)
+            {
+                WriteError("Disconnect", e);
+            }
+            Connection = null;
             return true;
         }
 
+        /// <summary>
+        /// Opens the connection and reads the access periods of num that end today or later;
+        /// "" when the server answered, else the error's text.
+        /// </summary>
         public static string CreateCC(string num)
         {
-            return "Нет связи с сервером";
+            accessEnd = null;
+            Disconnect();
+            try
+            {
+                // The program's own configuration file, also when another host loads the program.
+                Configuration config = ConfigurationManager.OpenExeConfiguration(typeof(ClassMSF).Assembly.Location);
+                Connection = new MySqlConnection(config.ConnectionStrings.ConnectionStrings["Server"].ConnectionString);
+                Connection.Open();
+                using (MySqlCommand cmd = new MySqlCommand("SELECT MAX(date_end) FROM access WHERE num = @num AND date_end >= CURDATE()", Connection))
+                {
+                    cmd.Parameters.AddWithValue("@num", num);
+                    object end = cmd.ExecuteScalar();
+                    if (end is DateTime) accessEnd = (DateTime)end;
+                }
+                return string.Empty;
+            }
+            catch (Exception e)
+            {
+                WriteError("CreateCC", e);
+                return e.Message;
+            }
         }
 
+        /// <summary>
+        /// The latest end of access as dd.MM.yyyy, "" when there is none.
+        /// </summary>
         public static string End()
         {
-            return string.Empty;
+            return accessEnd == null ? string.Empty : accessEnd.Value.ToString("dd.MM.yyyy", dtfi);
         }
 
+        /// <summary>
+        /// True when CreateCC found no access period.
+        /// </summary>
         public static bool GetCCSEmpty()
         {
-            return true;
+            return accessEnd == null;
         }
 
         public static bool TestMySqlConnection()
         {
-            return false;
+            try
+            {
+                return Connection != null && Connection.State == ConnectionState.Open && Connection.Ping();
+            }
+            catch (Exception e)
+            {
+                WriteError("TestMySqlConnection", e);
+                return false;
+            }
         }
 
+        /// <summary>
+        /// Loads RosreestrUrl, the address of the state cadastre's web service, from the server.
+        /// </summary>
         public static void TableRosreestr()
         {
+            try
+            {
+                using (MySqlCommand cmd = new MySqlCommand("SELECT url FROM rosreestr LIMIT 1", Connection))
+                {
+                    object url = cmd.ExecuteScalar();
+                    if (url is string) RosreestrUrl = (string)url;
+                }
+            }
+            catch (Exception e)
+            {
+                WriteError("TableRosreestr", e);
+            }
         }
 
+        /// <summary>
+        /// True, with the newest version published on the server, when it is newer than this one.
+        /// </summary>
         public static bool NewVersion(out string version)
         {
             version = string.Empty;
-            return false;
+            if (!TestMySqlConnection()) return false;
+            Version newest = null;
+            try
+            {
+                using (MySqlCommand cmd = new MySqlCommand("SELECT version FROM versions", Connection))
+                using (MySqlDataReader reader = cmd.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        Version v;
+                        if (Version.TryParse(reader.GetString(0), out v) && (newest == null || v > newest)) newest = v;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                WriteError("NewVersion", e);
+                return false;
+            }
+            if (newest == null) return false;
+            version = newest.ToString();
+            return newest > new Version(AssemblyVersion);
         }
     }
 }
