@@ -18,10 +18,11 @@ namespace WebExternalKI.Tests
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         readonly Timer timer = new Timer();
         readonly Queue<DialogResult> answers = new Queue<DialogResult>();
-        readonly Queue<Func<Form, bool>> steps = new Queue<Func<Form, bool>>();
+        readonly Queue<KeyValuePair<Func<Form, bool>, Action<Form>>> steps = new Queue<KeyValuePair<Func<Form, bool>, Action<Form>>>();
         public readonly List<string> Messages = new List<string>();
         public readonly List<string> Unexpected = new List<string>();
         Form waiting = null;
+        bool busy = false;
         DateTime since = DateTime.Now;
 
         public Ui()
@@ -45,13 +46,7 @@ namespace WebExternalKI.Tests
         /// </summary>
         public Ui Then<T>(Action<T> step) where T : Form
         {
-            steps.Enqueue(f =>
-            {
-                if (!(f is T)) return false;
-                step((T)f);
-                return true;
-            });
-            return this;
+            return Step(f => f is T, f => step((T)f));
         }
 
         /// <summary>
@@ -59,7 +54,12 @@ namespace WebExternalKI.Tests
         /// </summary>
         public Ui File(params string[] files)
         {
-            return Dialog<FileDialog>(d => typeof(FileDialog).GetField("fileNames", Any).SetValue(d, files), files.Length > 0);
+            return Dialog<FileDialog>(d =>
+            {
+                typeof(FileDialog).GetField("fileNames", Any).SetValue(d, files);
+                // Mono's dialog would otherwise turn the closing of its form into a cancel.
+                typeof(FileDialog).GetField("disable_form_closed_event", Any).SetValue(d, true);
+            }, files.Length > 0);
         }
 
         public Ui Folder(string path)
@@ -69,15 +69,22 @@ namespace WebExternalKI.Tests
 
         Ui Dialog<T>(Action<T> set, bool ok) where T : CommonDialog
         {
-            steps.Enqueue(f =>
+            return Step(f => Owner(f) is T, f =>
             {
-                FieldInfo owner = f.GetType().GetField("owner", Any);
-                T dialog = owner == null ? null : owner.GetValue(f) as T;
-                if (dialog == null) return false;
-                if (ok) set(dialog);
+                if (ok) set((T)Owner(f));
                 f.DialogResult = ok ? DialogResult.OK : DialogResult.Cancel;
-                return true;
             });
+        }
+
+        static object Owner(Form f)
+        {
+            FieldInfo owner = f.GetType().GetField("owner", Any);
+            return owner == null ? null : owner.GetValue(f);
+        }
+
+        Ui Step(Func<Form, bool> match, Action<Form> act)
+        {
+            steps.Enqueue(new KeyValuePair<Func<Form, bool>, Action<Form>>(match, act));
             return this;
         }
 
@@ -128,9 +135,22 @@ namespace WebExternalKI.Tests
                 top.DialogResult = result;
                 return;
             }
-            if (steps.Count > 0 && steps.Peek()(top))
+            if (!busy && steps.Count > 0 && steps.Peek().Key(top))
             {
-                steps.Dequeue();
+                // The step runs after this tick, so that the message boxes it opens are answered.
+                Action<Form> act = steps.Dequeue().Value;
+                busy = true;
+                top.BeginInvoke((MethodInvoker)(() =>
+                {
+                    try
+                    {
+                        act(top);
+                    }
+                    finally
+                    {
+                        busy = false;
+                    }
+                }));
                 return;
             }
             if ((DateTime.Now - since).TotalSeconds > 20)
