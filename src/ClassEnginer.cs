@@ -53,9 +53,10 @@ namespace WebExternalKI
         {
             X509Cert = cert;
             Dictionary<string, string> subject = ParseSubject(cert);
-            cn = Part(subject, "CN");
-            snils = Part(subject, OidSnils, "SNILS", "СНИЛС");
-            ogrn = Part(subject, OidOgrn, "OGRN", "ОГРН");
+            string[] holder = Holder(subject);
+            cn = holder[0];
+            snils = holder[1];
+            ogrn = holder[2];
             Surname = Part(subject, "SN");
             string given = Part(subject, "G", "GN", "GIVENNAME");
             int space = given.IndexOf(' ');
@@ -200,17 +201,25 @@ namespace WebExternalKI
             List<X509Certificate2> result = new List<X509Certificate2>();
             foreach (X509Certificate2 cert in all)
             {
-                Dictionary<string, string> subject = ParseSubject(cert);
-                if (Part(subject, OidSnils, "SNILS", "СНИЛС") != string.Empty || Part(subject, OidOgrn, "OGRN", "ОГРН") != string.Empty)
+                string[] holder = Holder(ParseSubject(cert));
+                if (holder[1] != string.Empty || holder[2] != string.Empty)
                     result.Add(cert);
             }
             return result.Count > 0 ? result.ToArray() : null;
         }
 
         /// <summary>
+        /// The holder's CN, SNILS and OGRN from the subject, empty where absent.
+        /// </summary>
+        internal static string[] Holder(Dictionary<string, string> subject)
+        {
+            return new string[] { Part(subject, "CN"), Part(subject, OidSnils, "SNILS", "СНИЛС"), Part(subject, OidOgrn, "OGRN", "ОГРН") };
+        }
+
+        /// <summary>
         /// The subject's parts by their upper-case names; an OID name loses its "OID." prefix.
         /// </summary>
-        static Dictionary<string, string> ParseSubject(X509Certificate2 cert)
+        internal static Dictionary<string, string> ParseSubject(X509Certificate2 cert)
         {
             Dictionary<string, string> result = new Dictionary<string, string>();
             string decoded = cert.SubjectName.Decode(X500DistinguishedNameFlags.UseNewLines);
