@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 
 namespace WebExternalKI
 {
@@ -18,13 +19,29 @@ namespace WebExternalKI
         public string Num = string.Empty;
         public string Address = string.Empty;
 
+        private static string FileName
+        {
+            get
+            {
+                return ClassMSF.SettingPath + "declarants.xml";
+            }
+        }
+
+        /// <summary>
+        /// The saved declarants, or an empty list when there is no readable file.
+        /// </summary>
         public static List<ClassDeclarant> Load()
         {
-            return new List<ClassDeclarant>();
+            List<ClassDeclarant> list = null;
+            if (File.Exists(FileName))
+                list = ClassMSF.DeserializeXML2Obj(ClassMSF.FileToBlob(FileName) ?? new byte[0], typeof(List<ClassDeclarant>), true) as List<ClassDeclarant>;
+            return list ?? new List<ClassDeclarant>();
         }
 
         public static void Save(List<ClassDeclarant> declarants)
         {
+            byte[] data = ClassMSF.SerializeObj2XML(declarants, true);
+            if (data != null) File.WriteAllBytes(FileName, data);
         }
     }
 }
