@@ -32,15 +32,13 @@ namespace WebExternalKI.Tests
             {
                 WithoutName(ui);
                 bool openAfterMissing = false;
-                // Ui's timer does not tick again inside a step, so the step that opens a message
-                // box runs after it, posted to the form.
-                ui.Answer(DialogResult.Yes).Then<FormEnginer>(f => f.BeginInvoke((MethodInvoker)(() =>
+                ui.Answer(DialogResult.Yes).Then<FormEnginer>(f =>
                 {
                     Ui.Click(f, "btnOK");
                     openAfterMissing = f.Visible && f.DialogResult == DialogResult.None;
                     ((TextBox)Ui.Field(f, "textBoxName")).Text = "Пётр";
                     Ui.Click(f, "btnOK");
-                })));
+                });
                 using (FormMain main = new FormMain())
                 {
                     Assert.Equal(0, ((ComboBox)Ui.Field(main, "comboBoxCert")).SelectedIndex);

@@ -31,15 +31,6 @@ namespace WebExternalKI.Tests
             return List(f).Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
         }
 
-        /// <summary>
-        /// The harness's timer does not tick again while a step runs (Mono), so steps that raise
-        /// a message box run just after the step returns.
-        /// </summary>
-        static Action<FormCertificates> Later(Action<FormCertificates> step)
-        {
-            return f => f.BeginInvoke(new Action(() => step(f)));
-        }
-
         [Fact]
         public void DeclarantsAreAddedChangedDeletedAndKeptAfterRestart()
         {
@@ -47,7 +38,7 @@ namespace WebExternalKI.Tests
             string[] shown = null;
             using (Ui ui = new Ui())
             {
-                ui.Then(Later(f =>
+                ui.Then<FormCertificates>(f =>
                 {
                     Fill(f, 0, "Иванов Иван Иванович", "123-456-789 01", "г. Тверь, ул. Советская, д. 1");
                     Ui.Click(f, "btnAdd");
@@ -65,7 +56,7 @@ namespace WebExternalKI.Tests
                     List(f).Items[2].Selected = true;
                     Ui.Click(f, "btnDelete");
                     Ui.Click(f, "btnOK");
-                }));
+                });
                 using (FormMain main = new FormMain())
                     Ui.Click(main, "declarantsToolStripMenuItem1");
 
@@ -97,14 +88,14 @@ namespace WebExternalKI.Tests
                 ClassDeclarant.Save(new[] { "А", "Б", "В" }.Select((n, i) => new ClassDeclarant { Name = n, Type = i == 0 ? DeclarantType.Person : DeclarantType.Organization }).ToList());
                 string[] shown = null;
                 bool editable = true;
-                ui.Then(Later(f =>
+                ui.Then<FormCertificates>(f =>
                 {
                     shown = Rows(f);
                     editable = ((Control)Ui.Field(f, "panelEdit")).Visible;
                     Ui.Click(f, "btnOK");
                     List(f).Items[1].Selected = true;
                     Ui.Click(f, "btnOK");
-                }));
+                });
                 using (FormCertificates form = new FormCertificates(DeclarantType.Organization, false))
                 {
                     Assert.Equal(DialogResult.OK, form.ShowDialog());

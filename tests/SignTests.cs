@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using Xunit;
@@ -11,21 +10,6 @@ namespace WebExternalKI.Tests
     public class SignTests
     {
         const string Done = "Операция успешно завершена";
-
-        /// <summary>
-        /// Ui.File for Mono: its file dialog cancels unless disable_form_closed_event is set.
-        /// </summary>
-        static Ui Pick(Ui ui, string dir, string name)
-        {
-            return ui.Then<Form>(f =>
-            {
-                object dialog = Ui.Field(f, "owner");
-                BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
-                typeof(FileDialog).GetField("fileNames", any).SetValue(dialog, new[] { Path.Combine(dir, name) });
-                typeof(FileDialog).GetField("disable_form_closed_event", any).SetValue(dialog, true);
-                f.DialogResult = DialogResult.OK;
-            });
-        }
 
         static string Folder(params string[] names)
         {
@@ -50,7 +34,7 @@ namespace WebExternalKI.Tests
                 using (FormMain main = new FormMain())
                 {
                     ui.Messages.Clear();
-                    Pick(ui, dir, "a.txt");
+                    ui.File(Path.Combine(dir, "a.txt"));
                     Ui.Click(main, "signFileToolStripMenuItem");
                     Assert.Equal(new[] { "a.txt", "a.txt.sig", "b.xml", "c.pdf" }, Names(dir));
                     ui.Folder(dir);
@@ -73,7 +57,7 @@ namespace WebExternalKI.Tests
                 using (FormMain main = new FormMain())
                 {
                     ui.Messages.Clear();
-                    Pick(ui.Then<FormSelectCert>(f => Ui.Click(f, "btnOK")), dir, "a.txt");
+                    ui.Then<FormSelectCert>(f => Ui.Click(f, "btnOK")).File(Path.Combine(dir, "a.txt"));
                     Ui.Click(main, "signFileToolStripMenuItem");
                 }
                 Assert.Equal(new[] { Done }, ui.Messages);
@@ -99,7 +83,7 @@ namespace WebExternalKI.Tests
                     ui.Messages.Clear();
                     foreach (string name in new[] { "signed.txt.sig", "changed.txt", "unsigned.txt" })
                     {
-                        Pick(ui, dir, name);
+                        ui.File(Path.Combine(dir, name));
                         Ui.Click(main, "verifyFileToolStripMenuItem");
                     }
                 }
