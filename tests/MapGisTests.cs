@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using MapGIS;
 using MapGIS.Data;
@@ -43,13 +42,7 @@ namespace WebExternalKI.Tests
             ClassMSF.SRZUonKPT = scheme;
             // Mono's file dialog turns a close without its buttons (as Ui.File closes it) into
             // Cancel, so the name is typed and Save clicked as a user does.
-            const BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
-            using (Ui ui = new Ui().Then<Form>(f =>
-            {
-                FileDialog d = (FileDialog)Ui.Field(f, "owner");
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(d)).Text = dir + "a.srzu";
-                ((Button)typeof(FileDialog).GetField("openSaveButton", any).GetValue(d)).PerformClick();
-            }))
+            using (Ui ui = new Ui().File(dir + "a.srzu"))
             using (FormMap map = new FormMap())
             {
                 map.Show();
