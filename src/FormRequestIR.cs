@@ -1,12 +1,15 @@
-using System.Windows.Forms;
 namespace WebExternalKI
 {
-    public class FormRequestIR : Form
+    /// <summary>
+    /// A КВ request to the federal information resource: FormRequestKV with the kind fixed.
+    /// </summary>
+    public class FormRequestIR : FormRequestKV
     {
-        public ClassRequestTemp Request;
-
-        public FormRequestIR(ClassEnginer enginer)
+        public FormRequestIR(ClassEnginer enginer) : base(enginer)
         {
+            type = ReqType.FIR;
+            comboBoxGkn.Enabled = false;
+            Text = ClassRequestTemp.TypeName(type);
         }
     }
 }
