@@ -113,7 +113,7 @@ namespace WebExternalKI
                 new XAttribute("Guid", guid),
                 new XAttribute("Date", DateTime.Now.ToString("s")),
                 new XElement("Type", type),
-                new XElement("Gkn", gkn),
+                new XElement("GknType", gkn),
                 string.IsNullOrEmpty(number) ? null : new XElement(addDocs ? "ApplicationNumber" : "CadastralNumber", number),
                 Element("Enginer", "Surname", enginer.Surname, "Name", enginer.Name, "Patronymic", enginer.Patronymic,
                     "Email", enginer.Email, "Phone", enginer.Phone, "CertNumber", enginer.CertNumber,

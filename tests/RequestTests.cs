@@ -34,14 +34,14 @@ namespace WebExternalKI.Tests
             {
                 ui.Then<FormRequestKV>(f =>
                 {
-                    Field<ComboBox>(f, "comboBoxGkn").SelectedIndex = 1;
+                    ((ComboBox)Ui.Field(f, "comboBoxGkn")).SelectedIndex = 1;
                     Set(f, "textBoxNumber", "77:01:0001001");
-                    Click(f, "btnOK");
+                    Ui.Click(f, "btnOK");
                 })
                 .Then<FormRequestKV>(f =>
                 {
                     Set(f, "textBoxNumber", " 77:01:0001001:1234 ");
-                    Click(f, "btnOK");
+                    Ui.Click(f, "btnOK");
                 });
                 Assert.Equal(DialogResult.OK, form.ShowDialog());
                 Assert.Equal(new[] { "Кадастровый номер объекта \"77:01:0001001\" не соответствует формату NN:NN:NNNNNN(N):N" }, ui.Messages);
@@ -49,7 +49,7 @@ namespace WebExternalKI.Tests
                 // What the main window shows before its send step.
                 Assert.Equal(new[] { "Запрос сведений ГКН", "77:01:0001001:1234" }, new[] { r.TypeName(), r.Name });
                 XElement xml = Package(r);
-                Assert.Equal(new[] { "GKN", "KP", "77:01:0001001:1234" }, new[] { "Type", "Gkn", "CadastralNumber" }.Select(n => xml.Element(n).Value));
+                Assert.Equal(new[] { "GKN", "KP", "77:01:0001001:1234" }, new[] { "Type", "GknType", "CadastralNumber" }.Select(n => xml.Element(n).Value));
                 Assert.Equal(new[] { enginer.Surname, enginer.NUM }, new[] { "Surname", "NUM" }.Select(n => (string)xml.Element("Enginer").Attribute(n)));
                 string file = r.FileName;
                 r.Clear();
@@ -67,7 +67,7 @@ namespace WebExternalKI.Tests
                 ui.Then<FormRequestIR>(f =>
                 {
                     Set(f, "textBoxNumber", "77:01:0001001:5");
-                    Click(f, "btnOK");
+                    Ui.Click(f, "btnOK");
                 });
                 Assert.Equal(DialogResult.OK, form.ShowDialog());
                 Assert.Equal(new object[] { ReqType.FIR, GknType.KV, "Запрос КВ из ФИР" }, new object[] { form.Request.Type, form.Request.Gkn, form.Request.TypeName() });
@@ -84,19 +84,19 @@ namespace WebExternalKI.Tests
             {
                 ui.Then<FormRequestGKNs>(f =>
                 {
-                    Field<ComboBox>(f, "comboBoxGkn").SelectedIndex = 1;
+                    ((ComboBox)Ui.Field(f, "comboBoxGkn")).SelectedIndex = 1;
                     Set(f, "textBoxNumbers", "77:01:0001001\r\n\r\n77:01:0001001:5");
-                    Click(f, "btnOK");
+                    Ui.Click(f, "btnOK");
                 })
                 .Then<FormRequestGKNs>(f =>
                 {
                     Set(f, "textBoxNumbers", "77:01:0001001\r\n\r\n 77:02:0002002 \r\n");
-                    Click(f, "btnOK");
+                    Ui.Click(f, "btnOK");
                 });
                 Assert.Equal(DialogResult.OK, form.ShowDialog());
                 Assert.Equal(new[] { "Строка 3: Кадастровый номер квартала \"77:01:0001001:5\" не соответствует формату NN:NN:NNNNNN(N)" }, ui.Messages);
                 Assert.Equal(new[] { "77:01:0001001", "77:02:0002002" }, form.reqs.Select(r => r.Name));
-                Assert.All(form.reqs, r => Assert.Equal("KPT", Package(r).Element("Gkn").Value));
+                Assert.All(form.reqs, r => Assert.Equal("KPT", Package(r).Element("GknType").Value));
             }
             AfterMerge();
         }
@@ -108,22 +108,22 @@ namespace WebExternalKI.Tests
             using (Ui ui = new Ui())
             using (FormDopDocs form = new FormDopDocs(enginer, ReqType.UploadDocs_TP))
             {
-                ui.Then<FormDopDocs>(f => Click(f, "btnOK"))
-                .Then<FormDopDocs>(f => Click(f, "btnDeclarant"))
+                ui.Then<FormDopDocs>(f => Ui.Click(f, "btnOK"))
+                .Then<FormDopDocs>(f => Ui.Click(f, "btnDeclarant"))
                 .Then(Picks(new ClassDeclarant { Type = DeclarantType.Organization, Name = "ООО Ромашка", Num = "1027700", Address = "Москва" }))
-                .Then<FormDopDocs>(f => Click(f, "btnOK"))
-                .Then<FormDopDocs>(f => Click(f, "btnPackage")).Then(Choose(package))
-                .Then<FormDopDocs>(f => Click(f, "btnAdd"))
+                .Then<FormDopDocs>(f => Ui.Click(f, "btnOK"))
+                .Then<FormDopDocs>(f => Ui.Click(f, "btnPackage")).File(package)
+                .Then<FormDopDocs>(f => Ui.Click(f, "btnAdd"))
                 .Then<FormDopDocs>(f =>
                 {
                     Set(f, "comboBoxDocName", "Доверенность");
                     Set(f, "comboBoxIssuer", "Нотариус");
-                    Click(f, "btnAdd");
-                }).Then(Choose(doc))
+                    Ui.Click(f, "btnAdd");
+                }).File(doc)
                 .Then<FormDopDocs>(f =>
                 {
                     Set(f, "comboBoxClient", "Петров");
-                    Click(f, "btnOK");
+                    Ui.Click(f, "btnOK");
                 });
                 Assert.Equal(DialogResult.OK, form.ShowDialog());
                 Assert.Equal(new[] { "Не выбран заявитель", "Не выбран пакет GKUOKS_*.zip или GKULOKS_*.zip", "Укажите наименование документа" }, ui.Messages);
@@ -146,12 +146,12 @@ namespace WebExternalKI.Tests
             using (Ui ui = new Ui())
             using (FormDopDocs form = new FormDopDocs(enginer, type))
             {
-                ui.Then<FormDopDocs>(f => Click(f, "btnDeclarant"))
+                ui.Then<FormDopDocs>(f => Ui.Click(f, "btnDeclarant"))
                 .Then(Picks(new ClassDeclarant { Name = "Сидоров" }))
                 .Then<FormDopDocs>(f =>
                 {
                     Set(f, "textBoxPackage", text);
-                    Click(f, "btnOK");
+                    Ui.Click(f, "btnOK");
                 })
                 .Then<FormDopDocs>(f => f.DialogResult = DialogResult.Cancel);
                 Assert.Equal(DialogResult.Cancel, form.ShowDialog());
@@ -167,13 +167,13 @@ namespace WebExternalKI.Tests
             using (Ui ui = new Ui())
             using (FormSelectReq form = new FormSelectReq(enginer))
             {
-                ui.Then<FormSelectReq>(f => Click(f, "btnOK"))
-                .Then<FormSelectReq>(f => Click(f, "btnFile")).Then(Choose(file))
-                .Then<FormSelectReq>(f => Click(f, "btnOK"))
+                ui.Then<FormSelectReq>(f => Ui.Click(f, "btnOK"))
+                .Then<FormSelectReq>(f => Ui.Click(f, "btnFile")).File(file)
+                .Then<FormSelectReq>(f => Ui.Click(f, "btnOK"))
                 .Then<FormSelectReq>(f =>
                 {
-                    Field<ComboBox>(f, "comboBoxType").SelectedItem = kind;
-                    Click(f, "btnOK");
+                    ((ComboBox)Ui.Field(f, "comboBoxType")).SelectedItem = kind;
+                    Ui.Click(f, "btnOK");
                 });
                 Assert.Equal(DialogResult.OK, form.ShowDialog());
                 Assert.Equal(new[] { "Не выбран пакет заявки req_*.zip", "Не выбран вид заявки" }, ui.Messages);
@@ -245,28 +245,7 @@ namespace WebExternalKI.Tests
 
         // Picks the file in the file dialog as a user does: Ui.File's answer comes back as Cancel
         // from Mono's OpenFileDialog.
-        static Action<Form> Choose(string file) => f =>
-        {
-            FileDialog dialog = Field<FileDialog>(f, "owner");
-            Field<ComboBox>(dialog, "fileNameComboBox").Text = file;
-            Field<Button>(dialog, "openSaveButton").PerformClick();
-        };
-
-        // Ui.Field does not see the private fields that FormRequestIR inherits.
-        static T Field<T>(object obj, string name)
-        {
-            for (Type t = obj.GetType(); ; t = t.BaseType)
-            {
-                FieldInfo field = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-                if (field != null) return (T)field.GetValue(obj);
-            }
-        }
-
-        static void Set(Form form, string name, string text) => Field<Control>(form, name).Text = text;
-
-        // Clicks once the current step has ended: Mono does not fire Ui's timer again while a step
-        // runs, so a window opened inside a step would never be answered.
-        static void Click(Form form, string button) => form.BeginInvoke((Action)(() => Field<Button>(form, button).PerformClick()));
+        static void Set(Form form, string name, string text) => ((Control)Ui.Field(form, name)).Text = text;
 
         string Dir()
         {

@@ -22,7 +22,7 @@ namespace WebExternalKI.Tests
         public readonly List<string> Messages = new List<string>();
         public readonly List<string> Unexpected = new List<string>();
         Form waiting = null;
-        bool busy = false;
+        readonly HashSet<Form> acting = new HashSet<Form>();
         DateTime since = DateTime.Now;
 
         public Ui()
@@ -110,9 +110,16 @@ namespace WebExternalKI.Tests
             else ((Button)item).PerformClick();
         }
 
+        /// <summary>
+        /// A field of the object, its base classes' private fields included.
+        /// </summary>
         public static object Field(object obj, string name)
         {
-            return obj.GetType().GetField(name, Any).GetValue(obj);
+            for (Type type = obj.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, Any);
+                if (field != null) return field.GetValue(obj);
+            }
         }
 
         void Tick(object sender, EventArgs e)
@@ -135,20 +142,21 @@ namespace WebExternalKI.Tests
                 top.DialogResult = result;
                 return;
             }
-            if (!busy && steps.Count > 0 && steps.Peek().Key(top))
+            if (!acting.Contains(top) && steps.Count > 0 && steps.Peek().Key(top))
             {
-                // The step runs after this tick, so that the message boxes it opens are answered.
+                // The step runs after this tick, so that the windows it opens are answered too.
                 Action<Form> act = steps.Dequeue().Value;
-                busy = true;
-                top.BeginInvoke((MethodInvoker)(() =>
+                Form form = top;
+                acting.Add(form);
+                form.BeginInvoke((MethodInvoker)(() =>
                 {
                     try
                     {
-                        act(top);
+                        act(form);
                     }
                     finally
                     {
-                        busy = false;
+                        acting.Remove(form);
                     }
                 }));
                 return;

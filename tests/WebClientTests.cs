@@ -35,20 +35,24 @@ namespace WebExternalKI.Tests
         }
 
         /// <summary>
-        /// A package as the request forms build it: req_GUID.zip with the request XML and its
-        /// signature; "nosig" leaves the signature out, "badsig" changes the XML after signing.
+        /// A КВ/КПТ package as the request forms build it; "nosig" takes the signature out,
+        /// "badsig" changes the XML after signing.
         /// </summary>
         ClassRequestTemp Package(GknType gkn, string number, string fault = "")
         {
-            string guid = Guid.NewGuid().ToString();
-            string dir = Directory.CreateDirectory(ClassMSF.TempPath + guid).FullName;
-            string xml = Path.Combine(dir, "req_" + guid + ".xml");
-            File.WriteAllText(xml, "<CR_ZC_REQ_Reqest><GknType>" + gkn + "</GknType><CadastralNumber>" + number + "</CadastralNumber></CR_ZC_REQ_Reqest>");
-            if (fault != "nosig") Assert.True(Sign.SignFile(cert, xml));
-            if (fault == "badsig") File.AppendAllText(xml, " ");
-            string zip = ClassMSF.TempPath + "req_" + guid + ".zip";
-            ZipFile.CreateFromDirectory(dir, zip);
-            return new ClassRequestTemp { Type = ReqType.GKN, Gkn = gkn, Name = number, FileName = zip };
+            ClassRequestTemp request = ClassRequestTemp.Build(new ClassEnginer(cert), ReqType.GKN, gkn, number, number, null, null, null);
+            using (ZipArchive zip = ZipFile.Open(request.FileName, ZipArchiveMode.Update))
+            {
+                ZipArchiveEntry xml = zip.Entries.First(e => e.Name.EndsWith(".xml"));
+                if (fault == "nosig") zip.GetEntry(xml.FullName + ".sig").Delete();
+                if (fault == "badsig")
+                    using (Stream stream = xml.Open())
+                    {
+                        stream.Seek(0, SeekOrigin.End);
+                        stream.WriteByte(32);
+                    }
+            }
+            return request;
         }
 
         static void Show<T>(T form, Action<T> step) where T : Form
