@@ -15,9 +15,10 @@ namespace WebExternalKI
 
         public XMLValidation(string xmlPath, string schema)
         {
-            // The folder of the program's own assembly: under a host, Application.StartupPath is
-            // the host's folder.
-            string xsd = Path.Combine(Path.GetDirectoryName(typeof(XMLValidation).Assembly.Location), "Schemas", schema);
+            // The folder the program's own assembly came from: under a host, Application.StartupPath
+            // is the host's folder, and Location may be a shadow copy's.
+            string folder = Path.GetDirectoryName(new Uri(typeof(XMLValidation).Assembly.CodeBase).LocalPath);
+            string xsd = Path.Combine(folder, "Schemas", schema);
             if (!File.Exists(xsd))
             {
                 Add(String.Format("Файл схемы {0} не найден", xsd));
