@@ -51,7 +51,7 @@ namespace WebExternalKI.Tests
                 using (FormMain main = new FormMain())
                 {
                     ui.Messages.Clear();
-                    SchemaTests.Pick(ui, big, tiny, broken);
+                    ui.File(big, tiny, broken);
                     Ui.Click(main, "compressPdfToolStripMenuItem");
                 }
                 Assert.Matches("^" + Regex.Escape(big) + @" \(Cжатие k = 0[.,]\d\d\)\r?\n" + Regex.Escape(tiny) + @" \(Отмена k = \d[.,]\d\d\)\r?\n" +
@@ -76,7 +76,7 @@ namespace WebExternalKI.Tests
                 using (FormMain main = new FormMain())
                 {
                     ui.Messages.Clear();
-                    SchemaTests.Pick(SchemaTests.Pick(ui, Pdf(dir, "b.pdf", "Pervyi"), Pdf(dir, "c.pdf", "Vtoroi"), Pdf(dir, "a.pdf", "Tretii")), output);
+                    ui.File(Pdf(dir, "b.pdf", "Pervyi"), Pdf(dir, "c.pdf", "Vtoroi"), Pdf(dir, "a.pdf", "Tretii")).File(output);
                     Ui.Click(main, "unitePdfToolStripMenuItem");
                 }
                 Assert.Equal(new[] { "Готово!" }, ui.Messages);

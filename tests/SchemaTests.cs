@@ -12,22 +12,6 @@ namespace WebExternalKI.Tests
     {
         const string Ok = "Проверка пройдена успешно!!!";
 
-        /// <summary>
-        /// Ui.File for Mono: its file dialog cancels on a close by anything but its own button
-        /// unless disable_form_closed_event is set, so Ui.File always gets Cancel.
-        /// </summary>
-        public static Ui Pick(Ui ui, params string[] files)
-        {
-            return ui.Then<Form>(f =>
-            {
-                object dialog = Ui.Field(f, "owner");
-                BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
-                typeof(FileDialog).GetField("fileNames", any).SetValue(dialog, files);
-                typeof(FileDialog).GetField("disable_form_closed_event", any).SetValue(dialog, true);
-                f.DialogResult = DialogResult.OK;
-            });
-        }
-
         public static string Dir()
         {
             return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
@@ -65,7 +49,7 @@ namespace WebExternalKI.Tests
                     ui.Messages.Clear();
                     foreach (string file in files)
                     {
-                        Pick(ui, file);
+                        ui.File(file);
                         Ui.Click(main, "mPv06ToolStripMenuItem");
                         left.Add(Directory.GetFileSystemEntries(ClassMSF.TempPath));
                     }
@@ -100,7 +84,7 @@ namespace WebExternalKI.Tests
                         MethodInfo handler = typeof(FormMain).GetMethod(checks[i] + "ToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic);
                         foreach (string root in new[] { checks[i + 1], "Other" })
                         {
-                            Pick(ui, Xml(dir, root + i + ".xml", root));
+                            ui.File(Xml(dir, root + i + ".xml", root));
                             handler.Invoke(main, new object[] { null, EventArgs.Empty });
                             string m = ui.Messages[ui.Messages.Count - 1];
                             Assert.True(root == "Other" ? m.StartsWith("Строка 1, позиция 2: ") && m.Contains("Other") : m == Ok, checks[i] + ": " + m);
