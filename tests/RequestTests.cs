@@ -23,7 +23,7 @@ namespace WebExternalKI.Tests
         {
             Ui.Reset();
             using (new Ui()) new FormMain().Dispose();
-            enginer = new ClassEnginer(ClassEnginer.ExistsAndValidationCert()[0]);
+            enginer = new ClassEnginer(CertTests.Demo);
         }
 
         [Fact]

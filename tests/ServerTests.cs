@@ -54,7 +54,7 @@ namespace WebExternalKI.Tests
         public void BehindAccessThePersonIsSavedTheAddressLoadedAndANewerVersionShown()
         {
             FormMain main = Choose(out Ui ui);
-            ClassEnginer enginer = new ClassEnginer(ClassEnginer.ExistsAndValidationCert()[0]);
+            ClassEnginer enginer = new ClassEnginer(CertTests.Demo);
             Sql("DELETE FROM persons WHERE num = '" + enginer.NUM + "'");
             Assert.Equal("", ClassMSF.CreateCC(enginer.NUM));
             Assert.True(ClassMSF.GetCCSEmpty());

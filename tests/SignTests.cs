@@ -13,7 +13,7 @@ namespace WebExternalKI.Tests
 
         static string Folder(params string[] names)
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string dir = SchemaTests.Dir();
             foreach (string name in names)
                 File.WriteAllText(Path.Combine(dir, name), "содержимое " + name);
             return dir;

@@ -20,7 +20,7 @@ namespace WebExternalKI.Tests
     /// </summary>
     public class WebClientTests
     {
-        readonly X509Certificate2 cert = ClassEnginer.ExistsAndValidationCert()[0];
+        readonly X509Certificate2 cert = CertTests.Demo;
 
         public WebClientTests()
         {
