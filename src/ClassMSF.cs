@@ -52,9 +52,19 @@ namespace WebExternalKI
             logWriter(where + ": " + e.Message, show);
         }
 
+        /// <summary>
+        /// Extracts the archive into the folder; an unreadable archive is logged and left alone.
+        /// </summary>
         public static void ExtractZip(string zip, string folder)
         {
-            ZipFile.ExtractToDirectory(zip, folder);
+            try
+            {
+                ZipFile.ExtractToDirectory(zip, folder);
+            }
+            catch (Exception e)
+            {
+                WriteError("ExtractZip", e);
+            }
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace WebExternalKI.Tests
                 }
                 Assert.Equal(new[] { "Внесите \"Данные Пользователя\"", "Не заполнено поле \"Имя\"" }, ui.Messages.Take(2));
                 Assert.True(openAfterMissing);
-                Assert.EndsWith("Перейти на сайт АС-КИ-мини?", ui.Messages[2]);
+                Assert.Matches(ServerTests.Pay, ui.Messages[2]);
                 Assert.Equal(3, ui.Messages.Count);
                 Assert.Equal("Иванов Пётр Иванович", new ClassEnginer(Demo).FullName);
                 Assert.Empty(ui.Unexpected);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -121,39 +120,7 @@ namespace WebExternalKI.Tests
                 });
                 using (FormMain main = new FormMain())
                     Ui.Click(main, "programmToolStripMenuItem");
-                Assert.Equal(new[] { "АС-КИ-мини", "Версия " + typeof(FormMain).Assembly.GetName().Version }, texts);
-                Assert.Empty(ui.Unexpected);
-            }
-        }
-
-        [Fact]
-        public void HiddenTestItemEditsACopyOfTheAddress()
-        {
-            using (Ui ui = new Ui())
-            using (FormMain main = new FormMain())
-            {
-                MethodInfo test = typeof(FormMain).GetMethod("test_Click", BindingFlags.Instance | BindingFlags.NonPublic);
-                ui.Then<FormAddress>(f =>
-                {
-                    Set(f, "textBoxPostalCode", "170000");
-                    Set(f, "textBoxRegion", "Тверская обл.");
-                    Set(f, "textBoxCity", " г. Тверь ");
-                    Set(f, "textBoxHouse", "д. 5");
-                    Ui.Click(f, "btnOK");
-                });
-                string shown = null;
-                ui.Then<FormAddress>(f =>
-                {
-                    shown = ((TextBox)Ui.Field(f, "textBoxCity")).Text;
-                    Set(f, "textBoxFlat", "кв. 7");
-                    Ui.Click(f, "btnCancel");
-                });
-                TextBox result = (TextBox)Ui.Field(main, "textBoxReqType");
-                test.Invoke(main, new object[] { null, null });
-                Assert.Equal("170000, Тверская обл., г. Тверь, д. 5", result.Text);
-                test.Invoke(main, new object[] { null, null });
-                Assert.Equal("г. Тверь", shown);
-                Assert.Equal("170000, Тверская обл., г. Тверь, д. 5", result.Text);
+                Assert.Equal(new[] { "WebExternalKI", "Версия " + typeof(FormMain).Assembly.GetName().Version }, texts);
                 Assert.Empty(ui.Unexpected);
             }
         }

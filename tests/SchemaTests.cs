@@ -40,7 +40,9 @@ namespace WebExternalKI.Tests
             string mp = Xml(dir, "mp.xml", "MP");
             string broken = Path.Combine(dir, "GKUZU_4.xml");
             File.WriteAllText(broken, "<MP>\n<a></MP>");
-            string[] files = { Zip(dir, "GKUZU_1.zip", "GKUZU_1.xml", mp), Zip(dir, "GKUZU_2.zip", "GKUZU_2.xml", Xml(dir, "tp.xml", "TP")), Zip(dir, "GKUZU_3.zip", "other.xml", mp), broken };
+            string notZip = Path.Combine(dir, "GKUZU_5.zip");
+            File.WriteAllText(notZip, "not a ZIP archive");
+            string[] files = { Zip(dir, "GKUZU_1.zip", "GKUZU_1.xml", mp), Zip(dir, "GKUZU_2.zip", "GKUZU_2.xml", Xml(dir, "tp.xml", "TP")), Zip(dir, "GKUZU_3.zip", "other.xml", mp), broken, notZip };
             using (Ui ui = new Ui())
             {
                 List<string[]> left = new List<string[]>();
@@ -54,11 +56,12 @@ namespace WebExternalKI.Tests
                         left.Add(Directory.GetFileSystemEntries(ClassMSF.TempPath));
                     }
                 }
-                Assert.Equal(4, ui.Messages.Count);
+                Assert.Equal(5, ui.Messages.Count);
                 Assert.Equal(Ok, ui.Messages[0]);
                 Assert.Matches(@"^Строка 1, позиция 2: .*TP", ui.Messages[1]);
                 Assert.Matches(@"^Файл .*GKUZU_3\.xml не найден$", ui.Messages[2]);
                 Assert.StartsWith("Строка 2, позиция ", ui.Messages[3]);
+                Assert.Matches(@"^Файл .*GKUZU_5\.xml не найден$", ui.Messages[4]);
                 Assert.All(left, Assert.Empty);
                 Assert.Empty(ui.Unexpected);
             }

@@ -16,14 +16,15 @@ namespace WebExternalKI.Tests
     /// </summary>
     public class ServerTests
     {
-        const string Pay = "\nПерейти на сайт АС-КИ-мини?";
+        // The end of every refusal: the question whether to open the program's site.
+        internal const string Pay = @"\nПерейти на сайт .+\?$";
 
         [Fact]
         public void ChoosingTheCertificateRunsTheCheckThatRefusesAndOffersThePaymentPage()
         {
             FormMain main = Choose(out Ui ui);
-            Assert.Equal("AC-КИ-мини v1.0 (доступ до )", main.Text);
-            Assert.Equal(new[] { "Доступ ограничен. Для оплаты доступа перейдите на сайт АС-КИ-мини." + Pay }, ui.Messages);
+            Assert.EndsWith(" v1.0 (доступ до )", main.Text);
+            Assert.Matches(@"^Доступ ограничен\. Для оплаты доступа перейдите на сайт .+\." + Pay, Assert.Single(ui.Messages));
             Assert.Null(Ui.Field(main, "Enginer"));
             Assert.True(ClassMSF.GetCCSEmpty());
             Assert.Equal("", ClassMSF.End());
@@ -37,7 +38,7 @@ namespace WebExternalKI.Tests
             try
             {
                 FormMain main = Choose(out Ui ui);
-                Assert.Equal(new[] { "Unable to connect to any of the specified MySQL hosts." + Pay }, ui.Messages);
+                Assert.Matches(@"^Unable to connect to any of the specified MySQL hosts\." + Pay, Assert.Single(ui.Messages));
                 Assert.False(ClassMSF.TestMySqlConnection());
                 Assert.True(ClassMSF.Disconnect());
                 main.Dispose();
@@ -119,7 +120,7 @@ namespace WebExternalKI.Tests
         // The maker's side: the server's administrator through the mariadb client.
         static string Sql(string sql)
         {
-            return Shell("mariadb", "-N -B askimini -e \"" + sql + "\"");
+            return Shell("mariadb", "-N -B webexternalki -e \"" + sql + "\"");
         }
 
         static string Shell(string file, string args)

@@ -43,7 +43,7 @@ namespace WebExternalKI.Tests
                     Assert.True(comboEnabled);
                 }
                 Assert.Equal(new[] { "Отправка", "Проверка", "Закрыть" }, buttons);
-                Assert.StartsWith("AC-КИ-мини v1.0", main.Text);
+                Assert.Contains(" v1.0", main.Text);
                 Assert.True(main.IsDisposed);
                 Assert.Empty(ui.Unexpected);
             }

@@ -103,6 +103,9 @@ namespace WebExternalKI.Tests
                 {
                     for (int i = 0; i < 3; i++)
                     {
+                        // The last change is saved by a check of its own, as the status polling
+                        // makes it; the button's check then changes nothing and still shows it.
+                        if (i == 2) Assert.True(ClassExternalSEI.TestEvents(new ClassEnginer(cert)));
                         if (i > 0) Ui.Click(f, "btnRefresh");
                         rows.Add(Column(f, 4));
                     }

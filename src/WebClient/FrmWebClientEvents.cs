@@ -29,7 +29,8 @@ namespace WebClient
         private void btnRefresh_Click(object sender, EventArgs e)
         {
             Cursor = Cursors.WaitCursor;
-            if (ClassExternalSEI.TestEvents(enginer)) Fill();
+            ClassExternalSEI.TestEvents(enginer);
+            Fill();
             Cursor = Cursors.Default;
         }
 

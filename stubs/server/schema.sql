@@ -1,8 +1,8 @@
 -- Stand-in for the maker's server (a MySQL database on the maker's host): its schema for MariaDB.
 -- The access periods are a view that never yields a row, so the access check always refuses.
 -- Loaded by start.sh; it can be loaded again.
-CREATE DATABASE IF NOT EXISTS askimini CHARACTER SET utf8mb4;
-USE askimini;
+CREATE DATABASE IF NOT EXISTS webexternalki CHARACTER SET utf8mb4;
+USE webexternalki;
 -- The engineers who used the program.
 CREATE TABLE IF NOT EXISTS persons (
     num VARCHAR(20) PRIMARY KEY,
@@ -18,8 +18,8 @@ REPLACE INTO rosreestr VALUES (1, 'http://127.0.0.1:8095/');
 CREATE TABLE IF NOT EXISTS versions (version VARCHAR(20) PRIMARY KEY);
 CREATE OR REPLACE VIEW access AS
     SELECT CAST(NULL AS CHAR(20)) AS num, CAST(NULL AS DATE) AS date_end FROM DUAL WHERE FALSE;
-CREATE USER IF NOT EXISTS 'askimini'@'127.0.0.1' IDENTIFIED BY 'askimini';
-GRANT SELECT, INSERT, UPDATE ON askimini.persons TO 'askimini'@'127.0.0.1';
-GRANT SELECT ON askimini.rosreestr TO 'askimini'@'127.0.0.1';
-GRANT SELECT ON askimini.versions TO 'askimini'@'127.0.0.1';
-GRANT SELECT ON askimini.access TO 'askimini'@'127.0.0.1';
+CREATE USER IF NOT EXISTS 'webexternalki'@'127.0.0.1' IDENTIFIED BY 'webexternalki';
+GRANT SELECT, INSERT, UPDATE ON webexternalki.persons TO 'webexternalki'@'127.0.0.1';
+GRANT SELECT ON webexternalki.rosreestr TO 'webexternalki'@'127.0.0.1';
+GRANT SELECT ON webexternalki.versions TO 'webexternalki'@'127.0.0.1';
+GRANT SELECT ON webexternalki.access TO 'webexternalki'@'127.0.0.1';

@@ -7,7 +7,7 @@ here="$(cd "$(dirname "$0")" && pwd)"
 if ! mariadb-admin ping --silent >/dev/null 2>&1; then
     install -d -o mysql -g mysql /run/mysqld
     [ -d /var/lib/mysql/mysql ] || mariadb-install-db --user=mysql >/dev/null
-    setsid mariadbd --user=mysql --bind-address=127.0.0.1 --port=3306 </dev/null >/tmp/askimini-server.log 2>&1 &
+    setsid mariadbd --user=mysql --bind-address=127.0.0.1 --port=3306 </dev/null >/tmp/webexternalki-server.log 2>&1 &
     for _ in $(seq 100); do
         mariadb-admin ping --silent >/dev/null 2>&1 && break
         sleep 0.1
