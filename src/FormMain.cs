@@ -380,6 +380,7 @@ namespace WebExternalKI
                 // Detaching the status handler first makes a click on this balloon open the
                 // program page instead of the request-status check.
                 notifyIcon1.BalloonTipClicked -= notifyIcon1_BalloonTipClicked;
+                notifyIcon1.BalloonTipClicked -= notifyIcon1_BalloonTipClicked3;
                 notifyIcon1.BalloonTipClicked += notifyIcon1_BalloonTipClicked3;
                 notifyIcon1.ShowBalloonTip(2000, "Проверка обновения", string.Format("Вышла новая версия программы АС-КИ-мини v{0}", Version), ToolTipIcon.Info);
                 // The update item is built once and then reused across the hourly checks. It is
@@ -1639,6 +1640,7 @@ namespace WebExternalKI
                     // Switches the balloon's click action to the status check, replacing the
                     // handler that opens the program page.
                     notifyIcon1.BalloonTipClicked -= notifyIcon1_BalloonTipClicked3;
+                    notifyIcon1.BalloonTipClicked -= notifyIcon1_BalloonTipClicked;
                     notifyIcon1.BalloonTipClicked += notifyIcon1_BalloonTipClicked;
                     notifyIcon1.ShowBalloonTip(2000, "Проверка статусов", "Проверьте статусы заявок, есть изменения", ToolTipIcon.Warning);
                 }
@@ -2541,6 +2543,7 @@ namespace WebExternalKI
                 else
                     ClassMSF.logWriter("myHttpWebResponse GET = " + httpResponse.StatusDescription);
                 string getCookies = httpResponse.Headers[HttpResponseHeader.SetCookie];
+                httpResponse.Close();
                 ClassMSF.logWriter("getCookies GET = " + (string.IsNullOrEmpty(getCookies) ? "<none>" : "<received>"));
                 // A new container holding only the received cookies replaces the caller's one
                 // through the ref argument. Without a Set-Cookie header, the caller's container is
