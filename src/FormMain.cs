@@ -1692,32 +1692,32 @@ namespace WebExternalKI
                             // cannot be written, the original is left untouched and the file is
                             // reported as busy.
                             string bakname = file + ".bak";
-                            bool v1 = false;
+                            bool bakCopied = false;
                             try
                             {
                                 System.IO.File.Copy(file, bakname, true);
-                                v1 = true;
+                                bakCopied = true;
                             }
                             catch
                             {
-                                v1 = false;
+                                bakCopied = false;
                             }
-                            if (v1)
+                            if (bakCopied)
                             {
-                                bool v2 = false;
+                                bool fileDeleted = false;
                                 try
                                 {
                                     // The original is removed so the compressor writes a new file
                                     // at the same path, reading from the backup. If removal fails,
                                     // the .bak copy stays and the file is reported as busy.
                                     if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
-                                    v2 = true;
+                                    fileDeleted = true;
                                 }
                                 catch
                                 {
-                                    v2 = false;
+                                    fileDeleted = false;
                                 }
-                                if (v2)
+                                if (fileDeleted)
                                 {
                                     PDFConvert p = new PDFConvert();
                                     if (p.Compress(bakname, file, ""))
