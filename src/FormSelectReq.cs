@@ -21,7 +21,7 @@ namespace WebExternalKI
         public FormSelectReq(ClassEnginer enginer)
         {
             InitializeComponent();
-            comboBoxType.Items.AddRange(types.Select(t => (object)ClassRequestTemp.TypeName(t)).ToArray());
+            comboBoxType.Items.AddRange(types.Select(t => ClassRequestTemp.TypeName(t)).ToArray());
         }
 
         private void btnFile_Click(object sender, EventArgs e)
